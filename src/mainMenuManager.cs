@@ -324,7 +324,7 @@ public class mainMenuManager : MonoBehaviour
 	{
 		//for android back btn	
 		coinText.text = ""+PlayerPrefs.GetInt ("cash");
-		gemText.text = ""+PlayerPrefs.GetInt ("life");
+		gemText.text = ""+PlayerPrefs.GetInt ("Life");
 		if (Input.GetKeyDown (KeyCode.Escape)) 
 		{
 			if (!playBtnClicked)

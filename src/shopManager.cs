@@ -59,6 +59,7 @@ public class shopManager : MonoBehaviour
 			print (PlayerPrefs.GetInt ("vehicles"));
 			bikeType = 2;
 			PlayerPrefs.SetInt ("Level", 1);
+			PlayerPrefs.SetString ("level1Unlocked", "true");
 		}
 			
 		checkEnvs (); 
@@ -434,8 +435,8 @@ public class shopManager : MonoBehaviour
 	{
 		BtnSoundFtn ();
 		if (!trackSelected) {
-			screenCounter++;
 			if (PlayerPrefs.GetString (EnvName + "Unlocked").Equals ("true")) {
+				screenCounter++;
 				trackSelected = true;
 				trackSelectionPanel.SetActive (false);
 				watchVideoBtn.SetActive (false);

@@ -133,7 +133,7 @@ public class vehicleManager : MonoBehaviour {
             {
                 if (PlayerPrefs.GetString("vehicleName").ToLower().Contains("blue"))
                 {
-                    selectedVehicle = "redCarPurchased";
+                    selectedVehicle = "blueCarPurchased";
                 }
                 else if (PlayerPrefs.GetString("vehicleName").ToLower().Contains("red"))
                 {
