@@ -63,6 +63,7 @@ public static partial class Scenes
 		bike.shieldEffect = hits.shieldEffect = Obj("shieldEffect", null, false);
 		bike.magnetEffect = Obj("magnetEffect", null, false);
 		bike.magnetEffect.AddComponent<shieldPosition>().bike = player.transform;
+		bike.shieldEffect.AddComponent<shieldPosition>().bike = player.transform;
 		hits.frictionEffect = Obj("frictionEffect", null, false);
 		hits.LeftFrictionEffect = Obj("LeftFrictionEffect", null, false);
 		hits.rightFrictionEffect = Obj("rightFrictionEffect", null, false);
@@ -115,8 +116,8 @@ public static partial class Scenes
 		resetTraffic block = traffic.AddComponent<resetTraffic>();
 		GameObject trafficCar = Obj("car", traffic, 0, 0, 0);
 		GameObject sides = Obj("sides", trafficCar, 0, 0, 0);
-		Obj("leftSide", sides, -1, 0, 0).tag = "Cars";
-		Obj("rightSide", sides, 1, 0, 0).tag = "Cars";
+		Obj("carLeftSide", sides, -1, 0, 0).tag = "Cars";
+		Obj("carRightSide", sides, 1, 0, 0).tag = "Cars";
 		GameObject doser = Obj("doser", traffic, 3.25f, 0, 60);
 		for (int i = 0; i < 3; i++) Obj("doser" + i, doser).AddComponent<BoxCollider>();
 		GameObject car2 = Obj("car2", traffic, -3.5f, 0, 100);
@@ -211,7 +212,7 @@ public static partial class Scenes
 			pickup.magnetPickup = i == 1;
 			pickup.shieldPickup = i == 2;
 			pickup.player = player.transform;
-			pickup.magnetEffect = bike.magnetEffect;
+			pickup.magnetEffect = pickup.shieldPickup ? bike.shieldEffect : bike.magnetEffect;
 			pickup.pickEffect = Obj(kinds[i] + "PickEffect", null, false);
 			pickup.pickUI = pickUI;
 			pickup.distance = 400;
