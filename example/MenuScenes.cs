@@ -52,6 +52,9 @@ public static partial class Scenes
 		treasure.firework.AddComponent<manageFireWorks>().fireworks =
 			Enumerable.Range(0, 5).Select(i => Obj("firework" + i, treasure.firework, i == 0)).ToArray();
 		Wire();
+		// The settings toggles' On Value Changed.
+		menu.soundToggle.onValueChanged.AddListener(on => menu.soundToggleFtn());
+		menu.musicToggle.onValueChanged.AddListener(on => menu.musicToggleFtn());
 	}
 
 	static void Shop()

@@ -35,7 +35,7 @@ public class MenuTests
 		Assert.True(Active("settingPanel"));
 		Assert.Contains("text \"90%\"", Play.Do("show musicPercent"));
 		Assert.Equal(0.9, Volume("bgMusic"), 3);
-		string output = Play.Do("toggle soundToggle", "mainMenuManager soundToggleFtn", "show soundPercent", "prefs");
+		string output = Play.Do("toggle soundToggle", "show soundPercent", "prefs");
 		Assert.Contains("text \"0%\"", output);
 		Assert.Contains("MusicValue = 9", output);
 		Assert.Contains("SoundValue = 0", output);
@@ -231,11 +231,17 @@ public class MenuTests
 		Assert.Contains("text \"100%\"", Play.Do("show musicPercent"));
 		Assert.Contains("text \"0%\"", Play.Do("show soundPercent"));
 
-		Play.Do("toggle soundToggle", "mainMenuManager soundToggleFtn");
+		Play.Do("toggle soundToggle");
 		Assert.Equal(1f, PlayerPrefs.GetFloat("SoundValue"));
 		Assert.Contains("text \"10%\"", Play.Do("show soundPercent"));
 		Assert.Equal(0.1, Volume("hornSound"), 3);
 		Assert.Equal(0.1, Volume("MenuManager"), 3);
+
+		// Plus from 0 % turns the toggle on, and its handler gives 10 %.
+		Play.Do("toggle musicToggle", "mainMenuManager manageplusBtn MusicValue");
+		Assert.Equal(1f, PlayerPrefs.GetFloat("MusicValue"));
+		Assert.Contains("text \"10%\"", Play.Do("show musicPercent"));
+		Assert.Contains("toggle on", Play.Do("show musicToggle"));
 	}
 
 	[Fact]

@@ -15,8 +15,23 @@ namespace UnityEngine.UI
 		public float fillAmount = 1;
 	}
 	public class Text : Graphic { public string text = ""; }
-	// As in Unity, a Toggle starts on.
-	public class Toggle : Behaviour { public bool isOn = true; }
+	// As in Unity, a Toggle starts on, and a change of isOn runs the listeners of onValueChanged.
+	public class Toggle : Behaviour
+	{
+		bool on = true;
+		public ToggleEvent onValueChanged = new ToggleEvent();
+		public bool isOn
+		{
+			get { return on; }
+			set { if (value != on) { on = value; onValueChanged.Invoke(value); } }
+		}
+		public class ToggleEvent
+		{
+			System.Action<bool> listeners = delegate { };
+			public void AddListener(System.Action<bool> call) { listeners += call; }
+			internal void Invoke(bool value) { listeners(value); }
+		}
+	}
 }
 
 namespace UnityEngine.EventSystems
