@@ -45,7 +45,7 @@ private Transform currentVehicle;
 private bool changeVehicleType;
 public vehicleManager vm;
 /// <summary>
-/// Set when startBikeFtn shows the panels, so changeVehicle hides them only when they are up.
+/// Set when an arrival shows the panels, so changeVehicle hides them only when they are up.
 /// </summary>
 bool playHide;
 
@@ -346,6 +346,7 @@ void previoussetBikePositions(){
 				// applies.
 				specsPanel.animation.Play("specs show",PlayMode.StopAll);
 				playPanel.animation.Play("play show",PlayMode.StopAll);
+				playHide=true;
 				currentVehicle=bike[1].transform;
 				}
 		}
@@ -372,6 +373,7 @@ void previoussetBikePositions(){
 				price.text=(priceValue+2000).ToString();
 				specsPanel.animation.Play("specs show",PlayMode.StopAll);
 				playPanel.animation.Play("play show",PlayMode.StopAll);
+				playHide=true;
 				currentVehicle=bike[2].transform;
 				}
 		}
@@ -410,6 +412,7 @@ void setBikePositions(){
 				price.text=(priceValue+2000).ToString();
 				specsPanel.animation.Play("specs show",PlayMode.StopAll);
 				playPanel.animation.Play("play show",PlayMode.StopAll);
+				playHide=true;
 				currentVehicle=bike[2].transform;
 				}
 			}
@@ -438,6 +441,7 @@ void setBikePositions(){
 				price.text=(priceValue+4000).ToString();
 				specsPanel.animation.Play("specs show",PlayMode.StopAll);
 				playPanel.animation.Play("play show",PlayMode.StopAll);
+				playHide=true;
 				currentVehicle=bike[0].transform;
 				}
 			}

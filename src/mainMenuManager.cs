@@ -151,6 +151,7 @@ public class mainMenuManager : MonoBehaviour
 	{
 		BtnSoundFtn ();	
 		isQuit = false;
+		CancelInvoke("setTimeScale");
 		Time.timeScale = 1;
 		AudioListener.volume = 1;
 		StartCoroutine (closeIEnum (quitPanel));

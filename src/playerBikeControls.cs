@@ -105,7 +105,8 @@ public class playerBikeControls : MonoBehaviour {
 		timeOver = false;
 		Ramponce = true;
 		score =0;
-		bikeStatus = 0;
+		if(shopManager.bikeType != 3)
+			bikeStatus = 0;
 		isdead = false;
 		boostbool=false;
 		rampStarted = false;
@@ -155,7 +156,8 @@ public class playerBikeControls : MonoBehaviour {
 		wheel_r.motorTorque = 30;
 		speed_now = 30;
 		motor_power = max_power;
-		currentPower =  motor_power;
+		if(shopManager.bikeType != 3)
+			currentPower =  motor_power;
 		boost_power = max_power + 7;
 		if(PlayerPrefs.GetInt("Level") < 3){
 			ramps = new Transform[ramps1.Length];
@@ -552,6 +554,7 @@ public class playerBikeControls : MonoBehaviour {
 	
 	void fillBarFtn(){
 		if(boostBarFG.fillAmount>0.01f){
+			StopCoroutine("manageFillbar");
 			StartCoroutine("manageFillbar");
 		}
 		else{

@@ -30,8 +30,7 @@ public class playerCollisionManager : MonoBehaviour {
 	public GameObject shieldEffect;
 	public GameObject LeftFrictionEffect, rightFrictionEffect;
 	/// <summary>
-	/// Power that resetPower restores; it stays 0 until the first hit, and resetPower treats that
-	/// as "use max_power".
+	/// Power that resetPower restores, saved by each hit that slows the player.
 	/// </summary>
 	private int originalValue;
 	private Transform carCollider;
@@ -182,11 +181,10 @@ public class playerCollisionManager : MonoBehaviour {
 				originalValue = playerBikeScript.max_power;
 			}
 			playerBikeControls.currentPower = 20;
+			// Restarts a 2.5 s restore; a shield hit leaves power and any pending restore as they are.
+			CancelInvoke ("resetPower");
+			Invoke ("resetPower", 2.5f);
 		}
-		// Restarts a 2.5 s restore. After a shield hit, originalValue is whatever the previous hit
-		// left.
-		CancelInvoke ("resetPower");
-		Invoke ("resetPower", 2.5f);
 		tallguy.animation.Play ("bikejump", PlayMode.StopAll);
 		fatguy.animation.Play ("bikejump", PlayMode.StopAll);
 		Invoke ("resetAnim", 0.584f);
@@ -204,7 +202,7 @@ public class playerCollisionManager : MonoBehaviour {
 	}
 
 	void resetPower(){
-		// Values under 20, including the initial 0, fall back to max_power.
+		// Values under 20 fall back to max_power.
 		if(originalValue >= 20){
 			playerBikeControls.currentPower = originalValue;
 		}else{

@@ -50,8 +50,8 @@ public class skateControls : MonoBehaviour {
 				
 				Invoke ("skateFtn", stunt2.length);
 			}
+			audio.PlayOneShot (jumpSound);
 		}
-		audio.PlayOneShot (jumpSound);
 	}
 
 	public void levelClearFtn ()

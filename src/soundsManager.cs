@@ -26,6 +26,7 @@ public class soundsManager : MonoBehaviour {
 	
 	public void muteSound()
 	{
+		transform.audio.volume = 0f;
 		foreach (Transform sound in soundObjects) 
 		{
 			sound.audio.volume = 0f;

@@ -93,12 +93,12 @@ public class swipeControls : MonoBehaviour {
 	public void laneChangeFtn()
 	{
 		childPlayer.localEulerAngles=new Vector3(childPlayer.localEulerAngles.x,childPlayer.localEulerAngles.y,  Mathf.LerpAngle(childPlayer.localEulerAngles.z, -15,8*Time.deltaTime) );
-		childPlayer.transform.localEulerAngles =  new Vector3(transform.localEulerAngles.x, Mathf.LerpAngle(transform.localEulerAngles.y, 15, 5*Time.deltaTime), transform.localEulerAngles.z);	
+		childPlayer.transform.localEulerAngles =  new Vector3(childPlayer.localEulerAngles.x, Mathf.LerpAngle(transform.localEulerAngles.y, 15, 5*Time.deltaTime), childPlayer.localEulerAngles.z);	
 	}
 	
 	public void laneChangeEndFtn()
 	{
 		childPlayer.localEulerAngles=new Vector3(childPlayer.localEulerAngles.x,childPlayer.localEulerAngles.y,  Mathf.LerpAngle(childPlayer.localEulerAngles.z, 0,8*Time.deltaTime) );
-		childPlayer.transform.localEulerAngles =  new Vector3(transform.localEulerAngles.x, Mathf.LerpAngle(transform.localEulerAngles.y, 0, 5*Time.deltaTime), transform.localEulerAngles.z);	
+		childPlayer.transform.localEulerAngles =  new Vector3(childPlayer.localEulerAngles.x, Mathf.LerpAngle(transform.localEulerAngles.y, 0, 5*Time.deltaTime), childPlayer.localEulerAngles.z);	
 	}
 }

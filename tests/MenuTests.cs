@@ -74,6 +74,10 @@ public class MenuTests
 		Assert.False(Active("quitPanel"));
 		Assert.Equal(1f, Time.timeScale);
 		Assert.Equal(1f, AudioListener.volume);
+		// No within the quarter second before time stops still resumes the menu.
+		Play.Do("key Escape", "mainMenuManager noQuit", "wait 1.1");
+		Assert.False(Active("quitPanel"));
+		Assert.Equal(1f, Time.timeScale);
 
 		Play.Do("mainMenuManager openSocialMediaFtn");
 		Assert.True(Active("socialmediaPanel"));

@@ -44,6 +44,14 @@ public class RaceTests
 		Assert.True(On("playerCar"));
 		Assert.False(On("tallguy"));
 		Assert.Equal(48, Power);
+
+		shopManager.bikeType = 3;
+		Play.Start("gamePlay", "vehicles", 4, "vehicleName", "orangeQuadbikePurchased", "Level", 1);
+		Do("wait 0.1");
+		Assert.True(On("quadBike"));
+		Assert.Equal(45, Power);
+		Assert.Equal(1, playerBikeControls.bikeStatus);
+		shopManager.bikeType = 1;
 	}
 
 	[Fact]
@@ -79,7 +87,10 @@ public class RaceTests
 		Do("enter boost Player");
 		Assert.True(playerBikeControls.boostbool);
 		Assert.True(On("boostEffects") && On("boostUIEffect"));
-		Do("wait 8");
+		// A boost taken while the last one drains refills the bar, which drains at the same pace.
+		Do("wait 3", "playerBikeControls boostFtn", "wait 5");
+		Assert.True(playerBikeControls.boostbool);
+		Do("wait 3");
 		Assert.False(playerBikeControls.boostbool);
 		Assert.False(On("boostEffects"));
 		Do("enter shield Player");
@@ -113,6 +124,13 @@ public class RaceTests
 		Do("wait 3.1");
 		Assert.Equal(40, Power);
 		Assert.False(On("hurdle"));
+
+		// A car hit the shield takes first keeps the quadbike's power.
+		shopManager.bikeType = 3;
+		Play.Start("gamePlay", "vehicles", 4, "vehicleName", "orangeQuadbikePurchased", "Level", 1);
+		Do("wait 1.1", "enter shield Player", "hit Player car", "wait 3");
+		Assert.Equal(45, Power);
+		shopManager.bikeType = 1;
 	}
 
 	[Fact]

@@ -67,7 +67,9 @@ public class ShopTests
 		Assert.True(Active("buyBtn"));
 		Assert.False(Active("playBtn"));
 
-		Play.Do("vehicleManager changeVehicle skate", "wait 2");
+		Play.Do("vehicleManager changeVehicle skate");
+		Assert.Equal("specs hide", Play.Part<Animation>("specPanel").playing);
+		Play.Do("wait 2");
 		Assert.True(Active("skate"));
 		Assert.False(Active("bike"));
 		Assert.Equal("SKATEBOARD", Play.Part<Text>("title").text);
