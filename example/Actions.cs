@@ -1,4 +1,4 @@
-// A player's actions, one a line, passed on to the game as the engine would; see DESIGN.md.
+// A player's actions, one a line, passed on to the game as the engine would; see README.md.
 using System;
 using System.Globalization;
 using System.Linq;

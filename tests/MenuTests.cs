@@ -1,4 +1,4 @@
-// The menu scenes (splash, MainMenu): one test per job of shared/JOBS.md 1-8, then the rules and
+// The menu scenes (splash, MainMenu): one test a job of the menus, then the rules and
 // error paths they rest on. Played through the example's scenes and actions (see Play.cs).
 using System;
 using System.Collections.Generic;
@@ -13,7 +13,7 @@ public class MenuTests
 	static float Volume(string name) { return Play.Part<AudioSource>(name).volume; }
 
 	[Fact]
-	public void Job1_SplashShowsLoadingBarThenLoadsMainMenu()
+	public void SplashShowsLoadingBarThenLoadsMainMenu()
 	{
 		Assert.Contains("scene: splash", Play.Start("splash"));
 		Image bar = (Image)Play.Get("splashManager.loadingBarFG");
@@ -28,7 +28,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void Job2_SettingsStepMusicAndMuteSound()
+	public void SettingsStepMusicAndMuteSound()
 	{
 		Play.Start("MainMenu");
 		Play.Do("mainMenuManager openFtn settings", "mainMenuManager manageminusBtn MusicValue");
@@ -45,7 +45,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void Job3_PanelsOpenAndCloseEscapeQuits()
+	public void PanelsOpenAndCloseEscapeQuits()
 	{
 		Play.Start("MainMenu");
 		string[][] panels = { new[] { "gem", "gemBundle" }, new[] { "coin", "coinBundle" }, new[] { "bundle", "bundlePanel" },
@@ -86,7 +86,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void Job4_LinksAndShareOpenTheirAddresses()
+	public void LinksAndShareOpenTheirAddresses()
 	{
 		Play.Start("MainMenu");
 		string output = Play.Do("mainMenuManager openSocialMediaFtn", "mainMenuManager socialSitesFtn youtube",
@@ -99,7 +99,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void Job5_AdsSetUpOnceBannerInMenuInterstitialOnPlay()
+	public void AdsSetUpOnceBannerInMenuInterstitialOnPlay()
 	{
 		string menu = Play.Start("MainMenu");
 		Assert.Contains("ads: init admob", menu);
@@ -113,7 +113,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void Job6_PlayShowsLoadingAdThenLoadsShop()
+	public void PlayShowsLoadingAdThenLoadsShop()
 	{
 		Play.Start("MainMenu");
 		Image bar = (Image)Play.Get("mainMenuManager.loadingBarFG");
@@ -134,7 +134,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void Job7_ChestSpendsTicketTypesPrizeWithFireworksAndResets()
+	public void ChestSpendsTicketTypesPrizeWithFireworksAndResets()
 	{
 		Play.Start("MainMenu");
 		Play.Do("mainMenuManager openSpinPanel");
@@ -166,7 +166,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void Job8_WatchedVideoGivesTicket()
+	public void WatchedVideoGivesTicket()
 	{
 		Play.Start("MainMenu");
 		string output = Play.Do("rewardedVideo rewardedVideoFtn ticket", "prefs");

@@ -1,4 +1,4 @@
-// The race's jobs (JOBS.md 13-21 and the race part of 8), played through the example's race scene
+// The race's jobs (and a gem video's revive), played through the example's race scene
 // as a player would: saved progress, then the host's actions, then what the game shows and saves.
 using UnityEngine;
 using UnityEngine.UI;
@@ -24,7 +24,7 @@ public class RaceTests
 	static string Clip(string name) { return Play.Part<Animation>(name).playing; }
 
 	[Fact]
-	public void Job13_RaceStartChoosesRiderAndPowerThenOpensControls()
+	public void RaceStartChoosesRiderAndPowerThenOpensControls()
 	{
 		Assert.Contains("blueBikePurchased", Race());
 		Do("wait 0.5");
@@ -55,7 +55,7 @@ public class RaceTests
 	}
 
 	[Fact]
-	public void Job14_SteeringChangesLaneSkateJumpsAndSlidesCameraCycles()
+	public void SteeringChangesLaneSkateJumpsAndSlidesCameraCycles()
 	{
 		Play.Start("gamePlay 1", "vehicles", 2, "vehicleName", "blueSkatePurchased", "Level", 1);
 		Do("wait 1.1", "laneChangeManager leftLaneFtn", "wait 0.1", "laneChangeManager leftLaneEndFtn", "wait 2");
@@ -73,7 +73,7 @@ public class RaceTests
 	}
 
 	[Fact]
-	public void Job15_PickupsBoostMagnetShieldAndCoins()
+	public void PickupsBoostMagnetShieldAndCoins()
 	{
 		Race();
 		Do("wait 1.1", "enter coin Player");
@@ -100,7 +100,7 @@ public class RaceTests
 	}
 
 	[Fact]
-	public void Job16_HitsCutPowerShieldTakesOneHurdlesSlowSkateWallsPushBack()
+	public void HitsCutPowerShieldTakesOneHurdlesSlowSkateWallsPushBack()
 	{
 		Race();
 		Do("wait 1.1", "move Player -1 0 0", "hit Player ramp/leftSide");
@@ -134,7 +134,7 @@ public class RaceTests
 	}
 
 	[Fact]
-	public void Job17_RampTakesPlayerUpThenLandingShakesAndGivesControlsBack()
+	public void RampTakesPlayerUpThenLandingShakesAndGivesControlsBack()
 	{
 		Race();
 		Do("wait 1.1", "enter Player rampenter", "wait 0.1");
@@ -151,7 +151,7 @@ public class RaceTests
 	}
 
 	[Fact]
-	public void Job18_EndlessRoadMovesPassedPiecesAhead()
+	public void EndlessRoadMovesPassedPiecesAhead()
 	{
 		Race();
 		Do("wait 1", "move Player 0 0 220", "enter Player traffic/resetTrigger", "enter Player hurdleReset",
@@ -165,7 +165,7 @@ public class RaceTests
 	}
 
 	[Fact]
-	public void Job19_TimerRunsRedToTimeOverAndDistanceFollowsPlayer()
+	public void TimerRunsRedToTimeOverAndDistanceFollowsPlayer()
 	{
 		Race();
 		Do("wait 25");
@@ -181,7 +181,7 @@ public class RaceTests
 	}
 
 	[Fact]
-	public void Job20_ReviveSpendsGemThenGivingUpIsGameOverWithCoinsBanked()
+	public void ReviveSpendsGemThenGivingUpIsGameOverWithCoinsBanked()
 	{
 		Race("Life", 1, "cash", 100);
 		Do("wait 1", "enter coin Player", "wait 31");
@@ -203,7 +203,7 @@ public class RaceTests
 	}
 
 	[Fact]
-	public void Job8_GemVideoInRaceRevivesAtOnce()
+	public void GemVideoInRaceRevivesAtOnce()
 	{
 		Race();
 		Do("wait 32");
@@ -217,7 +217,7 @@ public class RaceTests
 	}
 
 	[Fact]
-	public void Job21_LevelClearUnlocksNextLevelBanksCoinsAndReturnsToLevelChoice()
+	public void LevelClearUnlocksNextLevelBanksCoinsAndReturnsToLevelChoice()
 	{
 		Race("cash", 10);
 		Do("wait 1.1", "enter coin Player", "move Player 0 0 3001", "enter Player CheckPoint");

@@ -1,4 +1,5 @@
-// The shop's jobs (JOBS.md 8-12) and the rules they rest on, played through the shop scene.
+// The shop's jobs (a video's track, track choice, showroom, buying, level choice) and the rules
+// they rest on, played through the shop scene.
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -19,7 +20,7 @@ public class ShopTests
 	}
 
 	[Fact]
-	public void Job8_VideoUnlocksTrack_SelectedAndLockGone()
+	public void VideoUnlocksTrack_SelectedAndLockGone()
 	{
 		Play.Start("shop");
 		Assert.True(Active("desertLock"));
@@ -35,7 +36,7 @@ public class ShopTests
 	}
 
 	[Fact]
-	public void Job9_TrackChoice_LockedStaysUnlockedMovesOn()
+	public void TrackChoice_LockedStaysUnlockedMovesOn()
 	{
 		Play.Start("shop");
 		Play.Do("shopManager selectTrack desert", "shopManager playBtnFtn");
@@ -57,7 +58,7 @@ public class ShopTests
 	}
 
 	[Fact]
-	public void Job10_Showroom_NextModelAndOtherType()
+	public void Showroom_NextModelAndOtherType()
 	{
 		OpenShowroom();
 		Assert.Equal("4000", Price());
@@ -81,7 +82,7 @@ public class ShopTests
 	}
 
 	[Fact]
-	public void Job11_Buying_EnoughCashBuysTheShownModel()
+	public void Buying_EnoughCashBuysTheShownModel()
 	{
 		OpenShowroom("cash", 7000);
 		Play.Do("bikeManager showNext", "wait 2");
@@ -95,7 +96,7 @@ public class ShopTests
 	}
 
 	[Fact]
-	public void Job12_LevelChoice_LockedStaysUnlockedLoadsRace()
+	public void LevelChoice_LockedStaysUnlockedLoadsRace()
 	{
 		// A returning player who last rode the skate (vehicles 2) picks the blue bike.
 		OpenShowroom("firstTime", "true", "level1Unlocked", "true", "vehicles", 2);
