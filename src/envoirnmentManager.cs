@@ -84,9 +84,9 @@ public class envoirnmentManager : MonoBehaviour {
 		{
 			endPoint+=other;
 			if(tunnel)
-				trackfinale = (GameObject)Track.GetValue(0);
+				trackfinale = Track[0];
 			else if(!tunnel)
-				trackfinale = (GameObject)Track.GetValue(1);
+				trackfinale = Track[1];
 			
 			tunnel = !tunnel;
 			trackfinale.transform.position = new Vector3(position.x,position.y,endPoint);

@@ -18,7 +18,6 @@ public class fetchAds : MonoBehaviour {
 	public static bool initializeOnce = true;
   void Awake()
   {
-   AdsManager adsMang = AdsManager.Instance;
 	 if(initializeOnce){
 	  	 Time.timeScale = 1.0f;
          AdsManager.Instance.InitAdmob(BannerId, InterstitialId);

@@ -391,12 +391,10 @@ public class mainMenuManager : MonoBehaviour
 		musicPercent.text = "" + (PlayerPrefs.GetFloat ("MusicValue")*10) + "%";
 		soundPercent.text = "" + (PlayerPrefs.GetFloat("SoundValue") * 10) + "%";
 		
-		float SoundValue = (PlayerPrefs.GetFloat ("MusicValue") / 10);
-		bgMusic.audio.volume = SoundValue;
+		bgMusic.audio.volume = PlayerPrefs.GetFloat ("MusicValue") / 10;
 		bgMusic.audio.Play ();
 
-		SoundValue = (PlayerPrefs.GetFloat ("SoundValue") / 10);
-		transform.audio.volume = SoundValue;
+		transform.audio.volume = PlayerPrefs.GetFloat ("SoundValue") / 10;
 
 		if (PlayerPrefs.GetFloat ("SoundValue") == 0) {
 			soundToggle.isOn=false;

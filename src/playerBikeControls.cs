@@ -160,11 +160,9 @@ public class playerBikeControls : MonoBehaviour {
 			currentPower =  motor_power;
 		boost_power = max_power + 7;
 		if(PlayerPrefs.GetInt("Level") < 3){
-			ramps = new Transform[ramps1.Length];
 			ramps = ramps1;
 		}
 		if(PlayerPrefs.GetInt("Level") >= 3){
-			ramps = new Transform[ramps3.Length];
 			ramps = ramps3;
 		}
 	}
@@ -439,7 +437,7 @@ public class playerBikeControls : MonoBehaviour {
 				transform.position = new Vector3(transform.position.x,0.01f,transform.position.z);
 				}
 			}
-			speed_now = parent.rigidbody.velocity.magnitude/1;
+			speed_now = parent.rigidbody.velocity.magnitude;
 			wheel_r.brakeTorque = 0;
 			if(wheel_r.motorTorque < motor_power){
 				wheel_r.motorTorque++;

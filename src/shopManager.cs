@@ -66,11 +66,8 @@ public class shopManager : MonoBehaviour
 			
 		currentBtn = EventSystem.current;
 
-		float mVal;
-		mVal = PlayerPrefs.GetFloat ("SoundValue") / 10;
-		audio.volume = mVal;
-		mVal = PlayerPrefs.GetFloat ("MusicValue") / 10;
-		bgMusic.audio.volume = mVal;
+		audio.volume = PlayerPrefs.GetFloat ("SoundValue") / 10;
+		bgMusic.audio.volume = PlayerPrefs.GetFloat ("MusicValue") / 10;
 
 		checkScreenCounterValue ();
 		if (!PlayerPrefs.GetString ("bundlePurchase").Equals ("true")) {
