@@ -34,9 +34,9 @@ private int counter;
 private bool getClick;
 /// <summary>
 /// Slide requests: moveTowardCurrent and previousMoveCurrent move the incoming model, while
-/// moveTowardNext and previousMoveNect move the outgoing one.
+/// moveTowardNext and previousMoveNext move the outgoing one.
 /// </summary>
-private bool moveTowardCurrent=false,moveTowardNext=false,previousMoveCurrent,previousMoveNect;
+private bool moveTowardCurrent=false,moveTowardNext=false,previousMoveCurrent,previousMoveNext;
 public string titleString;
 public int priceValue;
 public float[] specsValues;
@@ -85,7 +85,7 @@ public void startFtn(){
 			bike[0].position=previousPositions[0];
 			bike[2].position=previousPositions[0];
 			currentVehicle=bike[1].transform;
-			moveTowardCurrent=moveTowardNext=previousMoveCurrent=previousMoveNect=false;
+			moveTowardCurrent=moveTowardNext=previousMoveCurrent=previousMoveNext=false;
 			changeVehicleType=false;
 		if(isBicycle || isSkate){
 			// A speed of -1 with time set to the clip length makes brake play backwards from its
@@ -301,7 +301,7 @@ public void showPrevious(){
 
 
 				previousMoveCurrent=true;
-				previousMoveNect=true;
+				previousMoveNext=true;
 				getClick=false;
 			CancelInvoke("resetBool");
 			Invoke("resetBool",1);
@@ -350,10 +350,10 @@ void previoussetBikePositions(){
 				currentVehicle=bike[1].transform;
 				}
 		}
-				if(previousMoveNect){
+				if(previousMoveNext){
 				bike[2].position=Vector3.MoveTowards(bike[2].position,nextPositions[0],speed*Time.deltaTime);
 				if(bike[2].position == nextPositions[0]){
-				previousMoveNect=false;
+				previousMoveNext=false;
 				}
 				}
 
@@ -377,10 +377,10 @@ void previoussetBikePositions(){
 				currentVehicle=bike[2].transform;
 				}
 		}
-				if(previousMoveNect){
+				if(previousMoveNext){
 			bike[0].position=Vector3.MoveTowards(bike[0].position,nextPositions[0],speed*Time.deltaTime);
 			if(bike[0].position == nextPositions[0]){
-				previousMoveNect=false;
+				previousMoveNext=false;
 				}
 			}
 

@@ -43,7 +43,7 @@ public class magnetScript : MonoBehaviour {
 	void turnOffPlayerEffects() {
 		magnetEffect.SetActive(false);
 	}
-	void mangetOff() {
+	void magnetOff() {
 		magnetOn = false;
 	}
 	void effectOff() {	
@@ -65,7 +65,7 @@ public class magnetScript : MonoBehaviour {
 		magnetEffect.SetActive(true);
 		Invoke("turnOffPlayerEffects",15.0f);
 		Invoke("reset",15.0f);
-		Invoke("mangetOff",15.0f);
+		Invoke("magnetOff",15.0f);
 	}
 	public void shieldOnFtn()
 	{
