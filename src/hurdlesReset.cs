@@ -33,7 +33,6 @@ public class hurdlesReset : MonoBehaviour {
 				for (i = 0; i < siblings.Length; i++) {
 					
 					siblings[i].enabled = true;	
-					siblings[i].enabled = true;
 					siblings[i].transform.GetComponent<hurdleflew>().reset();
 				}
 				
