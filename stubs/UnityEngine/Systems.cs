@@ -11,7 +11,7 @@ namespace UnityEngine
 {
 	public static class Time
 	{
-		public static float timeScale = 1, fixedDeltaTime = 0.02f;
+		public static float timeScale = 1, fixedDeltaTime = Host.FrameTime;
 		public static float time { get; internal set; }
 		public static float deltaTime { get; internal set; }
 		public static float realtimeSinceStartup { get; internal set; }
